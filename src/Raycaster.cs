@@ -1,0 +1,93 @@
+using UnityEngine;
+
+/// <summary>
+/// While the forward ray hits a "Trailer" within 10 units, the hose effect plays. After enough
+/// contact time the grain pile appears.
+/// </summary>
+public class Raycaster : MonoBehaviour
+{
+    public GameObject HoseEffect;
+
+    public GameObject Grains;
+    bool _Drop;
+
+    public GameObject Hose;
+    public GameObject GrainsOffload;
+    GameObject Drop;
+    bool flag = true;
+    /// <summary>
+    /// Seconds of trailer contact needed before grain shows. Only frames that hit the trailer
+    /// before _Drop is set count down.
+    /// </summary>
+    float grainDropping = 1;
+
+    void Start()
+    {
+        HoseEffect.SetActive(false);
+        // FindGameObjectWithTag only finds active objects, so "Drop" must be active when this
+        // starts.
+        Drop = GameObject.FindGameObjectWithTag("Drop");
+        Grains.SetActive(false);
+        _Drop = false;
+        GrainsOffload.SetActive(false);
+        // Drop is hidden 5 seconds after start.
+        Invoke("SetActive", 5f);
+    }
+
+    private void Update()
+    {
+        // At exactly this scale, filling switches to offloading, and _Drop keeps the hose effect
+        // from restarting.
+        if (Grains.transform.localScale.y == .9573655f)
+        {
+            HoseEffect.SetActive(false);
+            _Drop = true;
+            Hose.GetComponent<Animator>().SetBool("Drop", false);
+            GrainsOffload.SetActive(true);
+            Grains.SetActive(false);
+            // This block runs every frame at that scale; flag re-enables Drop only once.
+            if (flag)
+            {
+                Drop.SetActive(true);
+                flag = false;
+            }
+        }
+        Vector3 forward = gameObject.transform.TransformDirection(Vector3.forward);
+        Debug.DrawRay(gameObject.transform.position, forward * 3, Color.green);
+        RaycastHit hit;
+        if (Physics.Raycast(gameObject.transform.position, forward, out hit, 10))
+        {
+            if (hit.collider.gameObject.tag == "Trailer")
+            {
+                print("JustHitTrailer");
+
+                if (!_Drop)
+                {
+                    HoseEffect.SetActive(true);
+                    grainDropping -= Time.deltaTime;
+                }
+                if (grainDropping < 0)
+                {
+                    Grains.SetActive(true);
+                }
+            }
+
+            else
+            {
+                HoseEffect.SetActive(false);
+            }
+
+        }
+
+        else
+        {
+            print("nothitting");
+        }
+    }
+
+    void SetActive()
+    {
+        Drop.SetActive(false);
+        
+    }
+}
