@@ -430,7 +430,7 @@ using UnityEngine.UI;
                 LevelThings[18].SetActive(true);
             }
             // Shown once per level start; a second one follows the completion panel.
-            AndrToJava.Instance.showInsertAD();
+            GoogleMobileAdsScript.Instance.ShowInterstitial();
         }
 
         // Update is called once per frame
@@ -552,7 +552,7 @@ using UnityEngine.UI;
                 {
                     LevelComplete();
                     ScoreOnce = false;
-                    AndrToJava.Instance.showInsertAD();
+                    GoogleMobileAdsScript.Instance.ShowInterstitial();
                 }
             }
         }
@@ -668,13 +668,10 @@ using UnityEngine.UI;
                 }
                 else if (PlayerPrefs.GetInt("Level") == 5)
                 {
-                    // Farm one's last level also marks the farm complete; the Money write here
-                    // replaces the balance with exactly 500, discarding the 500 added above and
-                    // anything earned before.
+                    // Farm one's last level also marks the farm complete.
                     PlayerPrefs.SetInt("Level6", 1);
                     PlayerPrefs.SetInt("XP", 600);
                     PlayerPrefs.SetInt("FarmOneCompleted", 1);
-                    PlayerPrefs.SetInt("Money", 500);
 
 
                 }
@@ -761,10 +758,12 @@ using UnityEngine.UI;
                 {
                     PlayerPrefs.SetInt("Level20", 1);
                     PlayerPrefs.SetInt("XP", 2000);
-                    // Level 19 sets the farm four completion flag, one level before that farm's
-                    // final level.
-                    PlayerPrefs.SetInt("FarmFourCompleted", 1);
 
+                }
+                else if (PlayerPrefs.GetInt("Level") == 20)
+                {
+                    // Last level of farm four: sets its completion flag.
+                    PlayerPrefs.SetInt("FarmFourCompleted", 1);
                 }
         }
 
@@ -789,12 +788,12 @@ using UnityEngine.UI;
             }
             else if (LevelGame == 2 || LevelGame == 7 || LevelGame == 12 || LevelGame == 17)
             {
-                Buttons[1].SetActive(true);
+                Buttons[2].SetActive(true);
             }
 
             else if (LevelGame == 3 || LevelGame == 8 || LevelGame == 13 || LevelGame == 18)
             {
-                Buttons[2].SetActive(true);
+                Buttons[1].SetActive(true);
             }
             // Lets a later Start on level 1 show the first action button directly.
             TutsOnce = true;
@@ -822,12 +821,12 @@ using UnityEngine.UI;
             }
             else if (LevelGame == 2 || LevelGame == 7 || LevelGame == 12 || LevelGame == 17)
             {
-                Buttons[1].SetActive(false);
+                Buttons[2].SetActive(false);
             }
 
             else if (LevelGame == 3 || LevelGame == 8 || LevelGame == 13 || LevelGame == 18)
             {
-                Buttons[2].SetActive(false);
+                Buttons[1].SetActive(false);
             }
 
             Button[] AllButtons = FindObjectsOfType(typeof(Button)) as Button[];

@@ -3,7 +3,8 @@ using GoogleMobileAds.Api;
 using UnityEngine.UI;
 /// <summary>
 /// Keeps ad unit IDs and sizes in one place and exposes the component through a static Instance;
-/// the request and show methods have no body, so no ad is loaded or shown from here.
+/// requests the banner, interstitial, native express and rewarded video ads with their handlers
+/// attached, and shows the interstitial.
 /// </summary>
 public class GoogleMobileAdsScript: MonoBehaviour
 {
@@ -37,6 +38,10 @@ public class GoogleMobileAdsScript: MonoBehaviour
     public int nativeAdIdHeight;
     public string rewardedAdID;
     public static GoogleMobileAdsScript Instance;
+    BannerView bannerView;
+    InterstitialAd interstitial;
+    NativeExpressAdView nativeExpressAdView;
+    RewardBasedVideoAd rewardBasedVideo;
     void Awake()
     {
         // The object survives scene loads, so a copy placed in each scene adds one more persistent
@@ -54,30 +59,63 @@ public class GoogleMobileAdsScript: MonoBehaviour
     {
         // Runs once per instance, after every Awake in the scene has set Instance.
         RequestBanner();
-        
+        RequestInterstitial();
     }
    void Update ()
     {
 	}
     void RequestBanner()
     {
+        // In the order of BannerAdType.
+        AdSize[] sizes = { AdSize.SmartBanner, AdSize.Banner, AdSize.MediumRectangle, AdSize.IABBanner, AdSize.Leaderboard };
+        bannerView = new BannerView(bannerAdId, sizes[(int)bannerAdType], AdPosition.Bottom);
+        bannerView.OnAdLoaded += HandleAdLoaded;
+        bannerView.OnAdOpening += HandleAdOpened;
+        bannerView.OnAdClosed += HandleAdClosed;
+        bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
+        bannerView.LoadAd(new AdRequest.Builder().Build());
     }
     public void RequestInterstitial()
     {
-       
+        interstitial = new InterstitialAd(interstitialAdId);
+        interstitial.OnAdLoaded += HandleInterstitialLoaded;
+        interstitial.OnAdOpening += HandleInterstitialOpened;
+        interstitial.OnAdClosed += HandleInterstitialClosed;
+        interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
+        interstitial.LoadAd(new AdRequest.Builder().Build());
     }
     public void RequestNativeExpressAdView()
     {
+        nativeExpressAdView = new NativeExpressAdView(nativeExpressAdViewID, new AdSize(nativeAdIdWidth, nativeAdIdHeight), AdPosition.Bottom);
+        nativeExpressAdView.OnAdLoaded += HandleNativeExpressAdLoaded;
+        nativeExpressAdView.OnAdOpening += HandleNativeExpressAdOpened;
+        nativeExpressAdView.OnAdClosed += HandleNativeExpressAdClosed;
+        nativeExpressAdView.OnAdLeavingApplication += HandleNativeExpressAdLeftApplication;
+        nativeExpressAdView.LoadAd(new AdRequest.Builder().Build());
     }
     public void RequestRewardBasedVideo()
     {
-        // The ID is read into a local and then unused, so calling this has no effect.
         string adUnitID = rewardedAdID;
-             
+        // The rewarded video ad is one for the app, so its handlers are attached once.
+        if (rewardBasedVideo == null)
+        {
+            rewardBasedVideo = RewardBasedVideoAd.Instance;
+            rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
+            rewardBasedVideo.OnAdOpening += HandleRewardBasedVideoOpened;
+            rewardBasedVideo.OnAdStarted += HandleRewardBasedVideoStarted;
+            rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
+            rewardBasedVideo.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
+        }
+        rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), adUnitID);
     }
    public void ShowInterstitial()
     {
-               
+        // Shows the one loaded, if any, then requests the next one.
+        if (interstitial != null && interstitial.IsLoaded())
+        {
+            interstitial.Show();
+        }
+        RequestInterstitial();
     }
     //To Handle AdMob SDK ADS events
     #region AdEventHandlers
