@@ -50,6 +50,13 @@ public class LevelTests : EngineTest
         Assert.True(gm.LevelThings[7].activeSelf);
         Assert.False(gm.Home.activeSelf);
         Assert.Contains("Ad: interstitial interstitial-unit shown", printed);
+        gm = Load(7);
+        Assert.True(gm.Raycasters[1].activeSelf);
+        Assert.False(gm.Raycasters[0].activeSelf);
+        Assert.False(gm.Factory.activeSelf);
+        Assert.Equal(gm.LevelPlacements[6].position, gm.Vehicles[0].transform.position);
+        Assert.True(gm.Attachmemnts[2].activeSelf);
+        Assert.True(gm.Buttons[2].activeInHierarchy);
     }
 
     [Fact]
@@ -89,9 +96,12 @@ public class LevelTests : EngineTest
         Assert.False(plough.GetBool("plough"));
         player.Do("drive 0 5 2");
         Assert.True(plough.GetBool("plough"));
+        player.Do("drive 0 -5 2");
         player.Do("press Plough");
         player.Do("wait 0.02");
         Assert.Equal(0, gm.PloughAnimCounter);
+        Assert.False(plough.GetBool("plough"));
+        player.Do("press Plough");
         Assert.False(plough.GetBool("plough"));
         player.Do("press Drop");
         Assert.Equal(1, gm.DropCount);

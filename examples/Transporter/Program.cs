@@ -19,12 +19,9 @@ public class Transporter
     {
         Transporter player = new Transporter();
         string line;
-        while ((line = Console.ReadLine()) != null)
-        {
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
             Console.WriteLine(player.Do(line));
-            if (line.Trim() == "quit")
-                return;
-        }
+        Console.WriteLine(player.Do("quit"));
     }
 
     /// <summary>pref KEY VALUE, load, press NAME, drive X Z SECONDS, wait SECONDS, quit.</summary>
@@ -89,15 +86,17 @@ public class Transporter
         Transform car = Object.FindObjectOfType<RCCCarCamera>().playerCar;
         ProgressTrack track = Object.FindObjectOfType<ProgressTrack>();
         string[] tasks = { "plough", "seed", "water", "harvest", "drop" };
+        string[] farms = { "One", "Two", "Three", "Four" };
         int[] counts = { Game.PloughAnimCounter, Game.SeedCount, Game.WaterCount, Game.HarvestCount, Game.DropCount };
         string panels = string.Join(",", new[] { Game.Tutorial, Game.RccCanvas, Game.LevelPausedPanel, Game.LevelCompletePanel }.Where(p => p.activeSelf).Select(p => p.name));
         if (Game.Map.GetComponent<Animation>().IsPlaying("Show"))
             panels += ",map";
         return string.Format(CultureInfo.InvariantCulture,
-            "level {0} | {1} at {2} | task {3} | field {4:0}% crops {5:0}% | panels {6} | time {7} | scene {8} | Money {9} XP {10} unlocked {11}",
+            "level {0} | {1} at {2} | task {3} | field {4:0}% crops {5:0}% | panels {6} | time {7} | scene {8} | Money {9} XP {10} unlocked {11} farms done {12}",
             PlayerPrefs.GetInt("Level"), car?.gameObject.name, car?.position, string.Join(",", tasks.Where((t, i) => counts[i] == 1)),
             track.Percentage, track.PercentageCrops, panels, Time.timeScale, SceneManager.requestedScene,
-            PlayerPrefs.GetInt("Money"), PlayerPrefs.GetInt("XP"), string.Join(",", Enumerable.Range(2, 19).Where(l => PlayerPrefs.GetInt("Level" + l) == 1)));
+            PlayerPrefs.GetInt("Money"), PlayerPrefs.GetInt("XP"), string.Join(",", Enumerable.Range(2, 19).Where(l => PlayerPrefs.GetInt("Level" + l) == 1)),
+            string.Join(",", farms.Where(f => PlayerPrefs.GetInt("Farm" + f + "Completed") == 1)));
     }
 
     static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0, float z = 0, bool active = true)
