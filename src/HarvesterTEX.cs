@@ -54,10 +54,13 @@ public class HarvesterTEX : MonoBehaviour {
         // from the terrain origin, 250 / 1000 * 512 = 128.
         posXInTerrainTerrain = (int)((this.transform.position.x - cham.x) / myTerrain.terrainData.size.x * myTerrain.terrainData.alphamapWidth);
         posZInTerrainTerrain = (int)((this.transform.position.z - cham.z) / myTerrain.terrainData.size.z * myTerrain.terrainData.alphamapHeight);
+        // Off the terrain there is no cell to paint.
+        if (posXInTerrainTerrain < 0 || posZInTerrainTerrain < 0 || posXInTerrainTerrain >= alphaTerrainWidth || posZInTerrainTerrain >= alphaTerrainHeight)
+            return;
         // splatmapData is indexed [z, x], matching the layout GetAlphamaps returns; indexes 0 and
         // 3 assume the terrain has at least four layers.
         splatmapData[posZInTerrainTerrain, posXInTerrainTerrain, 0] = map[0, 0, 0] = 0;
-		splatmapData[posZInTerrainTerrain, posXInTerrainTerrain, 3] = map[0, 0, 3] = 3;
+		splatmapData[posZInTerrainTerrain, posXInTerrainTerrain, 3] = map[0, 0, 3] = 1;
 		myTerrain.terrainData.SetAlphamaps(posXInTerrainTerrain, posZInTerrainTerrain, map);
 		cham2 = transform.position;
 	}

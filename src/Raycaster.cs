@@ -66,7 +66,7 @@ public class Raycaster : MonoBehaviour
                     HoseEffect.SetActive(true);
                     grainDropping -= Time.deltaTime;
                 }
-                if (grainDropping < 0)
+                if (grainDropping < 0 && !_Drop)
                 {
                     Grains.SetActive(true);
                 }
@@ -82,6 +82,7 @@ public class Raycaster : MonoBehaviour
         else
         {
             print("nothitting");
+            HoseEffect.SetActive(false);
         }
     }
 

@@ -27,7 +27,7 @@ public class RaycasterForTractor : MonoBehaviour
                 // This runs every frame the ray still hits, so parent, position and rotation are
                 // reapplied each time.
                 gameObject.transform.parent.transform.parent = Tractor.transform;
-                gameObject.transform.parent.transform.localPosition = PlougherPosition.position;
+                gameObject.transform.parent.transform.position = PlougherPosition.position;
                 // Orientation repeats every five levels (1/6/11/16, 2/7/12/17, 3/8/13/18). Other
                 // levels keep their current rotation.
                 if (PlayerPrefs.GetInt("Level") == 3 || PlayerPrefs.GetInt("Level") == 8 || PlayerPrefs.GetInt("Level") == 13 || PlayerPrefs.GetInt("Level") == 18)

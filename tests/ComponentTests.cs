@@ -27,7 +27,7 @@ public class ComponentTests : EngineTest
         Output(() => { Engine.Load(); Engine.Frame(); });
         float[,,] cell = terrain.terrainData.GetAlphamaps(2, 4, 1, 1);
         Assert.Equal(0, cell[0, 0, 0]);
-        Assert.Equal(3, cell[0, 0, 3]);
+        Assert.Equal(1, cell[0, 0, 3]);
         Output(Engine.Quit);
         Assert.Equal(grass, terrain.terrainData.GetAlphamaps(0, 0, 8, 8));
     }
@@ -52,6 +52,10 @@ public class ComponentTests : EngineTest
             Assert.False(pipe.Grains.activeSelf);
             Engine.Run(0.2f);
             Assert.True(pipe.Grains.activeSelf);
+            trailer.transform.position = new Vector3(0, 0, 50);
+            Engine.Frame();
+            Assert.False(pipe.HoseEffect.activeSelf);
+            trailer.transform.position = new Vector3(0, 0, 5);
             Engine.Run(4);
             Assert.False(drop.activeSelf);
             pipe.Grains.transform.localScale = new Vector3(1, .9573655f, 1);
@@ -59,6 +63,7 @@ public class ComponentTests : EngineTest
         });
         Assert.False(pipe.HoseEffect.activeSelf);
         Assert.True(pipe.GrainsOffload.activeSelf);
+        Assert.False(pipe.Grains.activeSelf);
         Assert.True(drop.activeSelf);
     }
 
@@ -91,7 +96,8 @@ public class ComponentTests : EngineTest
         hook.transform.parent = implement.transform;
         hook.Tractor = tractor;
         hook.PlougherPosition = new GameObject("Hitch").transform;
-        hook.PlougherPosition.position = new Vector3(0, 0, -1.5f);
+        hook.PlougherPosition.parent = tractor.transform;
+        hook.PlougherPosition.localPosition = new Vector3(0, 0, -1.5f);
         Engine.Load();
         Engine.Frame();
         Assert.Same(tractor.transform, implement.transform.parent);

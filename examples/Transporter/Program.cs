@@ -191,7 +191,7 @@ public class Transporter
             sprayer.Splat = splat;
             sprayer.RotationObject = soil;
         }
-        GameObject hitch = Make("Hitch", z: -3.5f);
+        GameObject hitch = Make("Hitch", tractor.transform, z: -3.5f);
         GameObject[] implements = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
