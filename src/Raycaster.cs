@@ -9,17 +9,17 @@ public class Raycaster : MonoBehaviour
     public GameObject HoseEffect;
 
     public GameObject Grains;
-    bool _Drop;
+    bool offloading;
 
     public GameObject Hose;
     public GameObject GrainsOffload;
     GameObject Drop;
-    bool flag = true;
+    bool showDropOnce = true;
     /// <summary>
     /// Seconds of trailer contact needed before grain shows. Only frames that hit the trailer
-    /// before _Drop is set count down.
+    /// before offloading starts count down.
     /// </summary>
-    float grainDropping = 1;
+    float secondsToGrain = 1;
 
     void Start()
     {
@@ -28,28 +28,28 @@ public class Raycaster : MonoBehaviour
         // starts.
         Drop = GameObject.FindGameObjectWithTag("Drop");
         Grains.SetActive(false);
-        _Drop = false;
+        offloading = false;
         GrainsOffload.SetActive(false);
         // Drop is hidden 5 seconds after start.
-        Invoke("SetActive", 5f);
+        Invoke("HideDrop", 5f);
     }
 
     private void Update()
     {
-        // At exactly this scale, filling switches to offloading, and _Drop keeps the hose effect
-        // from restarting.
+        // At exactly this scale, filling switches to offloading, which keeps the hose effect from
+        // restarting.
         if (Grains.transform.localScale.y == .9573655f)
         {
             HoseEffect.SetActive(false);
-            _Drop = true;
+            offloading = true;
             Hose.GetComponent<Animator>().SetBool("Drop", false);
             GrainsOffload.SetActive(true);
             Grains.SetActive(false);
-            // This block runs every frame at that scale; flag re-enables Drop only once.
-            if (flag)
+            // This block runs every frame at that scale; showDropOnce re-enables Drop only once.
+            if (showDropOnce)
             {
                 Drop.SetActive(true);
-                flag = false;
+                showDropOnce = false;
             }
         }
         Vector3 forward = gameObject.transform.TransformDirection(Vector3.forward);
@@ -61,12 +61,12 @@ public class Raycaster : MonoBehaviour
             {
                 print("JustHitTrailer");
 
-                if (!_Drop)
+                if (!offloading)
                 {
                     HoseEffect.SetActive(true);
-                    grainDropping -= Time.deltaTime;
+                    secondsToGrain -= Time.deltaTime;
                 }
-                if (grainDropping < 0 && !_Drop)
+                if (secondsToGrain < 0 && !offloading)
                 {
                     Grains.SetActive(true);
                 }
@@ -86,7 +86,7 @@ public class Raycaster : MonoBehaviour
         }
     }
 
-    void SetActive()
+    void HideDrop()
     {
         Drop.SetActive(false);
         
