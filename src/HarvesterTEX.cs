@@ -7,22 +7,15 @@ using UnityEngine;
 public class HarvesterTEX : MonoBehaviour {
 
 	float[,,] map;
-	float[,,] map2;
-	private int posX;
-	private int posZ;
-	float[,,] splatmapData = new float[1, 1, 2];
-	Vector3 cham;
+	float[,,] splatmapData;
+	Vector3 terrainPosition;
 	public Terrain myTerrain;
 
-	Vector3 cham2 ;
-
-	Terrain ter;
-
-	float[,,] bcupp;
+	float[,,] originalAlphamaps;
 	protected int alphaTerrainWidth;
 	protected int alphaTerrainHeight;
-	int posXInTerrainTerrain;
-	int posZInTerrainTerrain;
+	int posXInTerrain;
+	int posZInTerrain;
 	// Use this for initialization
 	void Awake () {
 
@@ -30,13 +23,11 @@ public class HarvesterTEX : MonoBehaviour {
 		this.alphaTerrainHeight = myTerrain.terrainData.alphamapHeight;
 		// Snapshot of every layer, taken before any painting, so OnApplicationQuit can write it
 		// back.
-		bcupp = myTerrain.terrainData.GetAlphamaps (0, 0, alphaTerrainWidth, alphaTerrainHeight);
+		originalAlphamaps = myTerrain.terrainData.GetAlphamaps (0, 0, alphaTerrainWidth, alphaTerrainHeight);
 		this.splatmapData = new float[myTerrain.terrainData.alphamapWidth, myTerrain.terrainData.alphamapHeight, myTerrain.terrainData.alphamapLayers];
         map = new float[1, 1, myTerrain.terrainData.alphamapLayers];
 
-	    cham = myTerrain.transform.position;
-
-		cham2 = transform.position;
+	    terrainPosition = myTerrain.transform.position;
 	
 	}
 	
@@ -52,24 +43,23 @@ public class HarvesterTEX : MonoBehaviour {
 		print ("paint");
         // World to alphamap cell: with a 1000-unit terrain, a 512-wide alphamap and x 250 units
         // from the terrain origin, 250 / 1000 * 512 = 128.
-        posXInTerrainTerrain = (int)((this.transform.position.x - cham.x) / myTerrain.terrainData.size.x * myTerrain.terrainData.alphamapWidth);
-        posZInTerrainTerrain = (int)((this.transform.position.z - cham.z) / myTerrain.terrainData.size.z * myTerrain.terrainData.alphamapHeight);
+        posXInTerrain = (int)((this.transform.position.x - terrainPosition.x) / myTerrain.terrainData.size.x * myTerrain.terrainData.alphamapWidth);
+        posZInTerrain = (int)((this.transform.position.z - terrainPosition.z) / myTerrain.terrainData.size.z * myTerrain.terrainData.alphamapHeight);
         // Off the terrain there is no cell to paint.
-        if (posXInTerrainTerrain < 0 || posZInTerrainTerrain < 0 || posXInTerrainTerrain >= alphaTerrainWidth || posZInTerrainTerrain >= alphaTerrainHeight)
+        if (posXInTerrain < 0 || posZInTerrain < 0 || posXInTerrain >= alphaTerrainWidth || posZInTerrain >= alphaTerrainHeight)
             return;
         // splatmapData is indexed [z, x], matching the layout GetAlphamaps returns; indexes 0 and
         // 3 assume the terrain has at least four layers.
-        splatmapData[posZInTerrainTerrain, posXInTerrainTerrain, 0] = map[0, 0, 0] = 0;
-		splatmapData[posZInTerrainTerrain, posXInTerrainTerrain, 3] = map[0, 0, 3] = 1;
-		myTerrain.terrainData.SetAlphamaps(posXInTerrainTerrain, posZInTerrainTerrain, map);
-		cham2 = transform.position;
+        splatmapData[posZInTerrain, posXInTerrain, 0] = map[0, 0, 0] = 0;
+		splatmapData[posZInTerrain, posXInTerrain, 3] = map[0, 0, 3] = 1;
+		myTerrain.terrainData.SetAlphamaps(posXInTerrain, posZInTerrain, map);
 	}
 	void OnApplicationQuit()
 	{
 
 		// Changes made through SetAlphamaps persist in the terrain data asset, so the snapshot is
 		// written back here.
-		myTerrain.terrainData.SetAlphamaps (0, 0, bcupp);
+		myTerrain.terrainData.SetAlphamaps (0, 0, originalAlphamaps);
 		print ("quit");
 	}
 }
