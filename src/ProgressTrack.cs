@@ -15,7 +15,7 @@ public class ProgressTrack : MonoBehaviour
     bool[,] harvested;
     Bounds area;
     TriggerCheck trig;
-    TriggerCheckHarvester trigho;
+    TriggerCheckHarvester harvesterTrigger;
     Gamemanager Gman;
     RCCCarCamera carCamera;
 
@@ -25,7 +25,7 @@ public class ProgressTrack : MonoBehaviour
         worked = new bool[Cells, Cells];
         harvested = new bool[Cells, Cells];
         trig = GetComponent<TriggerCheck>();
-        trigho = GetComponent<TriggerCheckHarvester>();
+        harvesterTrigger = GetComponent<TriggerCheckHarvester>();
         Gman = FindObjectOfType<Gamemanager>();
         carCamera = FindObjectOfType<RCCCarCamera>();
     }
@@ -44,7 +44,7 @@ public class ProgressTrack : MonoBehaviour
         {
             Percentage += Count(worked, x, z);
         }
-        if (trigho.harveyYes && Gman.HarvestCount == 1)
+        if (harvesterTrigger.HarvesterInside && Gman.HarvestCount == 1)
         {
             PercentageCrops += Count(harvested, x, z);
         }

@@ -1,9 +1,9 @@
 /// <summary>
-/// The farmland's trigger area as the harvester reads it: harveyYes while a vehicle is inside.
+/// The farmland's trigger area as the harvester reads it: HarvesterInside while a vehicle is in it.
 /// </summary>
 public class TriggerCheckHarvester : TriggerCheck
 {
-    public bool harveyYes
+    public bool HarvesterInside
     {
         get { return PerformFunction; }
     }
