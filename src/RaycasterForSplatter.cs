@@ -8,9 +8,7 @@ public class RaycasterForSplatter : MonoBehaviour
 {
     public GameObject Splat;
     public GameObject RotationObject;
-    Vector3 Pointplane;
-    List<int> abc = new List<int>();
-    System.Collections.Generic.List<Vector3> _points = new System.Collections.Generic.List<Vector3>();
+    List<Vector3> _points = new List<Vector3>();
     // Start is called before the first frame update
     void Start()
     {
