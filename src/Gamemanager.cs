@@ -512,7 +512,7 @@ using UnityEngine.UI;
             {
                 Plough.SetBool("plough", false);
             }
-            else if (FindObjectOfType<TriggerCheck>().GetComponent<TriggerCheck>().PerformFunction)
+            else if (FindObjectOfType<TriggerCheck>().PerformFunction)
             {
                 Plough.SetBool("plough", true);
             }
@@ -799,9 +799,9 @@ using UnityEngine.UI;
             TutsOnce = true;
             Percentage.SetActive(true);
             Button[] AllButtons = FindObjectsOfType(typeof(Button)) as Button[];
-            foreach(Button Buttons in AllButtons)
+            foreach(Button SceneItem in AllButtons)
             {
-                Buttons.interactable = true;
+                SceneItem.interactable = true;
             }
         }
 

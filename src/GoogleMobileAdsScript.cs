@@ -46,10 +46,10 @@ public class GoogleMobileAdsScript: MonoBehaviour
     {
         // The object survives scene loads, so a copy placed in each scene adds one more persistent
         // instance per load.
-        DontDestroyOnLoad(gameObject.transform.gameObject);
+        DontDestroyOnLoad(gameObject);
         // Instance is assigned only while the object is active in the hierarchy; an inactive copy
         // leaves it null or pointing at an earlier one.
-        if(gameObject.transform.gameObject.activeInHierarchy)
+        if(gameObject.activeInHierarchy)
         {
             Instance = this;
         }
@@ -95,7 +95,6 @@ public class GoogleMobileAdsScript: MonoBehaviour
     }
     public void RequestRewardBasedVideo()
     {
-        string adUnitID = rewardedAdID;
         // The rewarded video ad is one for the app, so its handlers are attached once.
         if (rewardBasedVideo == null)
         {
@@ -106,7 +105,7 @@ public class GoogleMobileAdsScript: MonoBehaviour
             rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
             rewardBasedVideo.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
         }
-        rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), adUnitID);
+        rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), rewardedAdID);
     }
    public void ShowInterstitial()
     {

@@ -39,8 +39,8 @@ public class RCCWheelCollider : MonoBehaviour
 
         // Copies of the authored curves are kept so that only stiffness and asymptote values are
         // overwritten later.
-        fFriction = GetComponent<WheelCollider>().forwardFriction;
-        sFriction = GetComponent<WheelCollider>().sidewaysFriction;
+        fFriction = wheelCollider.forwardFriction;
+        sFriction = wheelCollider.sidewaysFriction;
 
 
 
@@ -87,7 +87,6 @@ public class RCCWheelCollider : MonoBehaviour
 
 
         WheelHit hit;
-        wheelCollider.GetGroundHit(out hit);
 
         // Friction is only changed while the wheel is grounded; a wheel in the air keeps its last
         // curves.
