@@ -34,8 +34,6 @@ using UnityEngine.UI;
         public Sprite NormalDrive;
         public Sprite ReverseDrive;
         public GameObject GearButton;
-        bool PausedOnce;
-        bool MusicOff;
         ProgressTrack track;
         public GameObject[] Trailthings;
         public GameObject Home;
@@ -52,7 +50,6 @@ using UnityEngine.UI;
         public GameObject[] Raycasters;
         bool TutsOnce;
         int LevelGame;
-        bool ViewOnce;
         bool ScoreOnce;
         /// <summary>
         /// Reads the saved level once and chooses which farm, raycaster set and home or factory
@@ -182,10 +179,7 @@ using UnityEngine.UI;
             else
                 RccCanvas.SetActive(true);
 
-            ViewOnce = true;
             ScoreOnce = true;
-            PausedOnce = true;
-            MusicOff = true;
             ReverseFuncCount = 0;
 
             LevelCompletePanel.SetActive(false);
@@ -596,7 +590,6 @@ using UnityEngine.UI;
 
         public void Resume()
         {
-            PausedOnce = true;
             Time.timeScale = 1;
             AudioListener.volume = 1;
             LevelPausedPanel.SetActive(false);
